@@ -33,7 +33,7 @@ namespace GalveBex
                 Logger.LogMessage($"Interactable count increased by {GetInteractableScale()}");
                 Logger.LogMessage($"Monster count increased by {GetMonsterScale()}");
 
-                // Set interactor credits by multiplier
+                // Set interactable credits by multiplier
                 self.interactableCredit = (int)(self.interactableCredit * GetInteractableScale());
 
                 orig(self);
@@ -67,7 +67,7 @@ namespace GalveBex
                 monsterCreditLeftover += GetMonsterScale() - 1;
 
                 // this while loop just calls the original however many times we need to so get the desired monster credits
-                // ie if we have .5 left over, we dont call original, if we have 2, cal lit twice
+                // ie if we have .5 left over, we dont call original, if we have 2, call it twice
                 while (monsterCreditLeftover > 1f)
                 {
                     monsterCreditLeftover--;
